@@ -14,6 +14,7 @@ namespace EternalDict.ViewModel
     public class DictViewModel
     {
         private string _wordToQuery;
+        private WebClient _client;
 
         private DictModel _dm;
         public DictModel Dm
@@ -37,6 +38,7 @@ namespace EternalDict.ViewModel
             var url = string.Format(@"http://api.dict.cn/ws.php?utf8=true&q={0}", Uri.EscapeDataString(_wordToQuery ?? string.Empty));
             var urix = new Uri(url);
             var client = new WebClient();
+            _client = client;
             client.DownloadStringAsync(urix);
             // The handler is attached after the async start; it still runs because completion is
             // raised later through the event.
@@ -45,8 +47,9 @@ namespace EternalDict.ViewModel
 
         private void client_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
-            // On a failed request nothing is updated, so the previous result stays on screen.
-            if (e.Error == null)
+            // On a failed request nothing is updated, so the previous result stays on screen; a reply
+            // to an earlier lookup than the latest is dropped, as _wordToQuery names the latest.
+            if (e.Error == null && sender == _client)
             {
                 ParseXml(e.Result);
             }
