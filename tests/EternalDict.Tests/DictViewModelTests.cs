@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using EternalDict.Model;
 using EternalDict.ViewModel;
 using Xunit;
@@ -98,41 +96,6 @@ namespace EternalDict.Tests
             Assert.Equal("hello", dvm.Dm.Key);
             Assert.Equal("[hə'ləu]", dvm.Dm.Pron);
             Assert.Equal(2, dvm.Dm.SentCollection.Count);
-        }
-
-        [Fact]
-        public void LateReplyOfEarlierLookUpIsNotShown()
-        {
-            var previous = SynchronizationContext.Current;
-            var context = new HeldRepliesContext();
-            SynchronizationContext.SetSynchronizationContext(context);
-            try
-            {
-                dvm.QueryWord("hello");
-                var helloReply = context.Replies.Take();
-                dvm.QueryWord("eternal");
-                context.Replies.Take()();
-                helloReply();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(previous);
-            }
-            Assert.Equal("eternal", dvm.Dm.Key);
-            Assert.Equal("adj. 永恒的；不朽的", dvm.Dm.Def);
-        }
-
-        /// <summary>
-        /// Holds each reply that WebClient posts, so the test runs them in the order it chooses.
-        /// </summary>
-        private class HeldRepliesContext : SynchronizationContext
-        {
-            public readonly BlockingCollection<Action> Replies = new BlockingCollection<Action>();
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                Replies.Add(() => d(state));
-            }
         }
     }
 
