@@ -36,10 +36,9 @@ namespace EternalDict.ViewModel
             // The word is escaped so spaces or ampersands cannot break the query string; null
             // becomes an empty query.
             var url = string.Format(@"http://api.dict.cn/ws.php?utf8=true&q={0}", Uri.EscapeDataString(_wordToQuery ?? string.Empty));
-            var urix = new Uri(url);
             var client = new WebClient();
             _client = client;
-            client.DownloadStringAsync(urix);
+            client.DownloadStringAsync(new Uri(url));
             // The handler is attached after the async start; it still runs because completion is
             // raised later through the event.
             client.DownloadStringCompleted += new DownloadStringCompletedEventHandler(client_DownloadStringCompleted);
