@@ -62,11 +62,11 @@ namespace EternalDict.ViewModel
             // SingleOrDefault throws if the reply holds more than one audio, lang or pron element.
             var xAudio = dictRoot.Elements().Where(p => p.Name == "audio").SingleOrDefault();
             // A reply without a def element throws here, unlike the optional elements around it.
-            var xDef = dictRoot.Element("def").Value;
+            var def = dictRoot.Element("def").Value;
             var xLang = dictRoot.Elements().Where(p => p.Name == "lang").SingleOrDefault();
             var xPron = dictRoot.Elements().Where(p => p.Name == "pron").SingleOrDefault();
             this.Dm.Audio = xAudio == null ? string.Empty : xAudio.Value;
-            this.Dm.Def = xDef.Equals("Not Found") ? "未找到该单词的释义" : xDef;
+            this.Dm.Def = def.Equals("Not Found") ? "未找到该单词的释义" : def;
             this.Dm.Key = _wordToQuery;
             this.Dm.Lang = xLang == null ? string.Empty : xLang.Value;
             // A missing pronunciation is stored as "无", so Pron then shows "[无]".
