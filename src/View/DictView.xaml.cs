@@ -30,8 +30,8 @@ namespace EternalDict.View
         /// </summary>
         private void mp3Audio_CurrentStateChanged(object sender, RoutedEventArgs e)
         {
-            MediaElement mep = sender as MediaElement;
-            this.btnPlay.IsEnabled = mep.Source != null;  
+            MediaElement mediaElement = sender as MediaElement;
+            this.btnPlay.IsEnabled = mediaElement.Source != null;  
         }
 
         private void btnLookUp_Click(object sender, RoutedEventArgs e)
